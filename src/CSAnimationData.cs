@@ -40,7 +40,7 @@ public class CSAnimationData : ISceneAnimationData
 			// A new round is built only once the previous one is used up.
 			RandomList ();
 		}
-		CCAnimationData data = m_RandomData.GetRandomItem ();
+		CCAnimationData data = m_RandomData [0];
 		m_LastAnimation = data;
 		m_RandomData.Remove (data);
 

@@ -25,10 +25,10 @@ public class CSStartItem:CCButton
 
 	protected override void OnButtonClick ()
 	{
-		// isClick is never set here, so this check never blocks a click.
 		if(isClick){
 			return;
 		}
+		isClick = true;
 
 		base.OnButtonClick ();
 		GetComponentInChildren<ParticleSystem> ().Play ();
