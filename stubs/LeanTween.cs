@@ -14,7 +14,9 @@ public enum LeanTweenType
 public class LTDescr
 {
 	internal GameObject m_Target;
-	internal Action<float> m_Apply;
+	internal Func<Vector3> m_Get;
+	internal Action<Vector3> m_Set;
+	internal Vector3 m_From, m_To;
 	internal float m_Time, m_Passed;
 	internal LeanTweenType m_Ease;
 
@@ -40,49 +42,49 @@ public static class LeanTween
 	public static LTDescr moveX (GameObject go, float to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.position.x, to, x => t.position = new Vector3 (x, t.position.y, t.position.z));
+		return Add (go, time, () => t.position.x, to, x => t.position = new Vector3 (x, t.position.y, t.position.z));
 	}
 
 	public static LTDescr moveY (GameObject go, float to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.position.y, to, y => t.position = new Vector3 (t.position.x, y, t.position.z));
+		return Add (go, time, () => t.position.y, to, y => t.position = new Vector3 (t.position.x, y, t.position.z));
 	}
 
 	public static LTDescr moveZ (GameObject go, float to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.position.z, to, z => t.position = new Vector3 (t.position.x, t.position.y, z));
+		return Add (go, time, () => t.position.z, to, z => t.position = new Vector3 (t.position.x, t.position.y, z));
 	}
 
 	public static LTDescr moveLocalY (GameObject go, float to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.localPosition.y, to, y => t.localPosition.y = y);
+		return Add (go, time, () => t.localPosition.y, to, y => t.localPosition.y = y);
 	}
 
 	public static LTDescr rotateZ (GameObject go, float to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.eulerAngles.z, to, z => t.eulerAngles.z = z);
+		return Add (go, time, () => t.eulerAngles.z, to, z => t.eulerAngles.z = z);
 	}
 
 	public static LTDescr moveLocal (GameObject go, Vector3 to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.localPosition, to, v => t.localPosition = v);
+		return Add (go, time, () => t.localPosition, to, v => t.localPosition = v);
 	}
 
 	public static LTDescr scale (GameObject go, Vector3 to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.localScale, to, v => t.localScale = v);
+		return Add (go, time, () => t.localScale, to, v => t.localScale = v);
 	}
 
 	public static LTDescr rotate (GameObject go, Vector3 to, float time)
 	{
 		Transform t = go.transform;
-		return Add (go, time, t.eulerAngles, to, v => t.eulerAngles = v);
+		return Add (go, time, () => t.eulerAngles, to, v => t.eulerAngles = v);
 	}
 
 	public static void cancel (GameObject go)
@@ -90,19 +92,20 @@ public static class LeanTween
 		s_Tweens.RemoveAll (tween => tween.m_Target == go);
 	}
 
-	private static LTDescr Add (GameObject go, float time, float from, float to, Action<float> set)
+	private static LTDescr Add (GameObject go, float time, Func<float> get, float to, Action<float> set)
 	{
-		return Add (go, time, new Vector3 (from, 0f, 0f), new Vector3 (to, 0f, 0f), v => set (v.x));
+		return Add (go, time, () => new Vector3 (get (), 0f, 0f), new Vector3 (to, 0f, 0f), v => set (v.x));
 	}
 
-	private static LTDescr Add (GameObject go, float time, Vector3 from, Vector3 to, Action<Vector3> set)
+	private static LTDescr Add (GameObject go, float time, Func<Vector3> get, Vector3 to, Action<Vector3> set)
 	{
-		LTDescr tween = new LTDescr { m_Target = go, m_Time = time, m_Apply = r => set (r < 1f ? from + (to - from) * r : to) };
+		LTDescr tween = new LTDescr { m_Target = go, m_Time = time, m_Get = get, m_To = to, m_Set = set };
 		s_Tweens.Add (tween);
 		return tween;
 	}
 
-	// Called by the engine stand-in once a frame; tweens of destroyed objects are dropped.
+	// Called by the engine stand-in once a frame; a tween starts from the value it finds in its
+	// first frame, and tweens of destroyed objects are dropped.
 	public static void update ()
 	{
 		foreach (LTDescr tween in s_Tweens.ToArray ()) {
@@ -110,9 +113,12 @@ public static class LeanTween
 				s_Tweens.Remove (tween);
 				continue;
 			}
+			if (tween.m_Passed == 0f) {
+				tween.m_From = tween.m_Get ();
+			}
 			tween.m_Passed += Time.deltaTime;
 			float t = Math.Min (1f, tween.m_Passed / tween.m_Time);
-			tween.m_Apply (t >= 1f ? 1f : tween.Eased (t));
+			tween.m_Set (t >= 1f ? tween.m_To : tween.m_From + (tween.m_To - tween.m_From) * tween.Eased (t));
 			if (t >= 1f) {
 				s_Tweens.Remove (tween);
 			}

@@ -33,26 +33,15 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> pair in copies) {
 				for (Type type = pair.Key.GetType (); pair.Key is Component && type != typeof(Component); type = type.BaseType) {
 					foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+						object value = field.GetValue (pair.Key);
 						if (field.IsPublic || field.IsDefined (typeof(SerializeField))) {
-							field.SetValue (pair.Value, Remap (field.GetValue (pair.Key), copies));
+							field.SetValue (pair.Value, value != null && copies.ContainsKey (value) ? copies [value] : value);
 						}
 					}
 				}
 			}
 			copy.transform.SetParent (parent, false);
 			return copy;
-		}
-
-		private static object Remap (object value, Dictionary<object, object> copies)
-		{
-			if (value is Array && value.GetType ().GetElementType ().IsSubclassOf (typeof(Object))) {
-				Array array = (Array)((Array)value).Clone ();
-				for (int i = 0; i < array.Length; i++) {
-					array.SetValue (Remap (array.GetValue (i), copies), i);
-				}
-				return array;
-			}
-			return value != null && copies.ContainsKey (value) ? copies [value] : value;
 		}
 	}
 
@@ -109,17 +98,9 @@ namespace UnityEngine
 			return m_Components.OfType<T> ().FirstOrDefault ();
 		}
 
-		public T GetComponentInChildren<T> ()
-		{
-			return GetComponentsInChildren<T> ().FirstOrDefault ();
-		}
-
 		public T[] GetComponentsInChildren<T> ()
 		{
-			if (!m_Active) {
-				return new T[0];
-			}
-			return m_Components.OfType<T> ().Concat (transform.m_Children.SelectMany (child => child.gameObject.GetComponentsInChildren<T> ())).ToArray ();
+			return m_Active ? m_Components.OfType<T> ().Concat (transform.m_Children.SelectMany (child => child.gameObject.GetComponentsInChildren<T> ())).ToArray () : new T[0];
 		}
 
 		public static GameObject Find (string name)
@@ -165,7 +146,7 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T> ()
 		{
-			return m_GameObject.GetComponentInChildren<T> ();
+			return m_GameObject.GetComponentsInChildren<T> ().FirstOrDefault ();
 		}
 
 		public T[] GetComponentsInChildren<T> ()
