@@ -60,6 +60,15 @@ public class CoverShootTests
 	}
 
 	[Fact]
+	public void TapsAreIgnoredWhileThePopupAppears ()
+	{
+		CoverShootScene.Build (m_Data);
+		Host.Step (1f);
+		Host.Tap ("Item_1");
+		Assert.False (Child ("Item_1", "Selected").activeSelf);
+	}
+
+	[Fact]
 	public void StartPopupBackEntersMap ()
 	{
 		Host.Tap ("Back");
