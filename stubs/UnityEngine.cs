@@ -33,8 +33,8 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> pair in copies) {
 				for (Type type = pair.Key.GetType (); pair.Key is Component && type != typeof(Component); type = type.BaseType) {
 					foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						object value = field.GetValue (pair.Key);
 						if (field.IsPublic || field.IsDefined (typeof(SerializeField))) {
+							object value = field.GetValue (pair.Key);
 							field.SetValue (pair.Value, value != null && copies.ContainsKey (value) ? copies [value] : value);
 						}
 					}
