@@ -68,6 +68,9 @@ public class CSCoverControl:GameView
 	/// </summary>
 	private void SetPhotoCover (CoverPhotoID ID)
 	{
+		if (m_SelectedCover == null) {
+			return;
+		}
 		switch (ID) {
 		case (CoverPhotoID.CS_Cover_01):
 			{

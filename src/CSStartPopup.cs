@@ -133,6 +133,9 @@ public class CSStartPopup:CCPopupView
 	}
 
 	private IEnumerator MyDelayClose(CSStartItem item){
+		// Touch stays locked through the closing animation and is released only after the popup
+		// closes.
+		m_MainCtrl.SetTouchEnable (false);
 		CSStartItem[] items  = GetComponentsInChildren<CSStartItem>();
 		foreach (CSStartItem child in items) {
 			// Items are compared by photo ID, which is valid because the IDs assigned above are
@@ -150,9 +153,6 @@ public class CSStartPopup:CCPopupView
 				child.gameObject.SetActive(false);
 			}
 		}
-		// Touch stays locked through the closing animation and is released only after the popup
-		// closes.
-		m_MainCtrl.SetTouchEnable (false);
 		yield return new WaitForSeconds (0.3f);
 
 		LeanTween.moveLocalY (m_Bottom, -250, 0.2f);

@@ -51,7 +51,7 @@ public class CoverShootTests
 		Host.Tap ("Item_2");
 		Host.Tap ("Item_2");
 		Host.Tap ("Item_3");
-		Assert.Single (m_Log.ToString ().Split ("Button_Complete").Skip (2));
+		Assert.Single (m_Log.ToString ().Split ("Button_Complete").Skip (1));
 		Assert.Equal (covers [1], Child ("Background", "Cover").GetComponent<Image> ().sprite.name);
 		Host.Step (0.5f);
 		Assert.Equal (768f, Child ("CoverBG_1", "Item_1").transform.localPosition.y);
@@ -96,10 +96,13 @@ public class CoverShootTests
 	{
 		Transform camera = GameObject.Find ("Main Camera").transform;
 		Assert.Equal (0.09, camera.position.x, 0.001);
+		camera.GetComponent<CSCameraControl> ().MoveIn (1);
 		camera.GetComponent<CSCameraControl> ().MoveIn (2);
 		Host.Step (0.8f);
 		Assert.Equal ("(-0.6, 1.7, -2.5) (15, 12, 0)", camera.position + " " + camera.eulerAngles);
 		Assert.Equal (Math.Atan2 (camera.position.x, camera.position.z) * 180 / Math.PI, GameObject.Find ("Model").transform.eulerAngles.y, 0.5);
+		Host.Step (30f);
+		Assert.Equal (1.7, camera.position.y, 0.001);
 	}
 
 	[Fact]
