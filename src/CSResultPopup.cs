@@ -56,10 +56,10 @@ public class CSResultPopup:CCPopupView
 		// The serialized dictionary is replaced here because it is built from the child items; two
 		// items sharing a photo ID would throw on Add.
 		m_PhotoViewDict = new Dictionary<CoverPhotoID, CSResultItem> ();
-		CSResultItem[] cssower = GetComponentsInChildren<CSResultItem> ();
+		CSResultItem[] items = GetComponentsInChildren<CSResultItem> ();
 
 
-		foreach (CSResultItem item in cssower) {
+		foreach (CSResultItem item in items) {
 			item.onPhotoClick = OnPhotoClick;
 			m_PhotoViewDict.Add (item.PhotoID, item);
 			// Every photo starts above the screen at 768 so the appear animation can drop it in.
@@ -73,7 +73,7 @@ public class CSResultPopup:CCPopupView
 				m_SelectedItem = item;
 				m_SelectedItem.SetSelected (true);
 				m_SelectedItem.transform.parent = m_Root_High;
-				m_SelectedItem.transform.localScale = Vector3.one * 1f;
+				m_SelectedItem.transform.localScale = Vector3.one;
 			}
 			
 		}
@@ -175,7 +175,7 @@ public class CSResultPopup:CCPopupView
 		
 		CCAction.ScaleTo(m_SelectedItem.gameObject, Vector3.one * 1.4f, 0.5f, LeanTweenType.linear);
 		
-		CCAction.RotateTo(m_SelectedItem.gameObject, new Vector3(0f,0f,0f), 0.5f, LeanTweenType.linear);
+		CCAction.RotateTo(m_SelectedItem.gameObject, Vector3.zero, 0.5f, LeanTweenType.linear);
 
 		CCSound.Play (GameAudioType.Gift_Open);
 
@@ -207,7 +207,7 @@ public class CSResultPopup:CCPopupView
 		m_SelectedItem.transform.SetParent(m_Root_Low);
 		m_SelectedItem = item;
 	
-		CCAction.ScaleTo(m_SelectedItem.gameObject, Vector3.one*1f, 0.3f, LeanTweenType.linear);
+		CCAction.ScaleTo(m_SelectedItem.gameObject, Vector3.one, 0.3f, LeanTweenType.linear);
 		m_SelectedItem.SetSelected (true);
 		m_SelectedItem.transform.SetParent(m_Root_High);
 	}
