@@ -55,7 +55,7 @@ public class CSAnimationData : ISceneAnimationData
 
 	private void RandomList ()
 	{
-		List<CCAnimationData> pool = new List<CCAnimationData> (m_PoseData.ToArray ());
+		List<CCAnimationData> pool = new List<CCAnimationData> (m_PoseData);
 		if (m_LastAnimation != null) {
 			// The last pose is pulled out first so it cannot open the new round and play twice in
 			// a row.

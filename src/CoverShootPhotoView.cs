@@ -85,9 +85,9 @@ public class CoverShootPhotoView:GameView
 
 		m_MainControl.SetTouchEnable (false);
 
-		// The center point is cast to int, so on odd screen sizes it is rounded down by half a
-		// pixel.
-		m_Photo.transform.position = GameMainController.UICamera.ScreenToWorldPoint ((new Vector2 ((int)(Screen.width / 2), (int)(Screen.height / 2))));
+		// The center point is halved in whole pixels, so on odd screen sizes it is rounded down by
+		// half a pixel.
+		m_Photo.transform.position = GameMainController.UICamera.ScreenToWorldPoint (new Vector2 (Screen.width / 2, Screen.height / 2));
 		m_Photo.transform.localScale = Vector3.one * 1.5f;
 
 		m_Photo.gameObject.SetActive (true);
